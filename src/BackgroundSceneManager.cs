@@ -47,7 +47,7 @@ public class BackgroundSceneManager : MonoBehaviour
     /// A slot index at or past the slot count skips the move and the save; a negative index throws.
     /// The monitoring UI is refreshed in every case.
     /// </summary>
-    public void moveCameraToSlot(int arraySlot, bool forceSave = true)
+    public void moveCameraToSlot(int arraySlot, bool forceSave = true, bool isSkip = false)
     {
         // Needs an active scene; if backgroundSceneActive is null, this line throws.
         if(arraySlot < backgroundSceneActive.getData().slotWorldPosition.Length && mainCamera != null)
@@ -58,7 +58,7 @@ public class BackgroundSceneManager : MonoBehaviour
                     backgroundSceneActive.getData().slotWorldPosition[arraySlot].x, 
                     backgroundSceneActive.getData().slotWorldPosition[arraySlot].y, 
                     mainCamera.gameObject.transform.position.z), 
-                    0.5f);
+                    isSkip ? 0f : 0.5f);
             if (forceSave)
             {
                 PlayerProgress.currentPlayerProgress.setActiveSlotMonitoring(arraySlot);

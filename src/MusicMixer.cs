@@ -27,7 +27,7 @@ public class MusicMixer : MonoBehaviour {
     //store data for sfx play one shot
     static GameObject[] go = new GameObject[MAX_MIXER_I+1];
 
-    public static MusicPlayer getMusicPlayer(int mix)
+    public static MusicPlayer getMusicPlayer(int mix = 0)
     {
         if (mix >= MAX_MIXER_I)
         {

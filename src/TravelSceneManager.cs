@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using UnityEngine.SceneManagement;
-using Boomlagoon.JSON;
 
 public class TravelSceneManager : MonoBehaviour {
     public Image backgroundImage;

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Sits on the GameManager object. Starts a trip: the slimes stay home while the player is away
+/// in the Travelling scene, which ends the trip and gives its rewards.
+/// </summary>
+public class TravelManager : MonoBehaviour
+{
+    /// <summary>
+    /// NO_TRAVEL, or a trip while already travelling, is refused (false). Otherwise the trip starts
+    /// now, is saved, and the Travelling scene loads.
+    /// </summary>
+    public bool startTravel(TravelData.DURATION duration)
+    {
+        if (duration == TravelData.DURATION.NO_TRAVEL || PlayerProgress.currentPlayerProgress.isTravelling())
+        {
+            return false;
+        }
+
+        PlayerProgress.currentPlayerProgress.doTravel(duration);
+        SaveLoad.Save();
+
+        MusicMixer.getMusicPlayer(0).stop(0.25f);
+        SceneManager.LoadScene("Travelling");
+        return true;
+    }
+}
