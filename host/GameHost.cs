@@ -90,17 +90,20 @@ public class GameHost
         return Screen();
     }
 
-    /// <summary>The object by path or name; the newest active match wins.</summary>
+    /// <summary>The object by path or name; the newest active match wins, or with NAME#N the N-th (from 1).</summary>
     public static GameObject Find(string name)
     {
-        GameObject found = null;
+        int hash = name.LastIndexOf('#');
+        int nth = hash > 0 && int.TryParse(name.Substring(hash + 1), out int n) ? n : 0;
+        if (nth > 0) name = name.Substring(0, hash);
+        List<GameObject> found = new List<GameObject>();
         foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
         {
             string path = PathOf(go);
-            if (go.name == name || path == name || path.EndsWith("/" + name)) found = go;
+            if (go.name == name || path == name || path.EndsWith("/" + name)) found.Add(go);
         }
-        if (found == null) throw new ArgumentException("Nothing active is named " + name);
-        return found;
+        if (found.Count == 0 || nth > found.Count) throw new ArgumentException("Nothing active is named " + name);
+        return nth > 0 ? found[nth - 1] : found[found.Count - 1];
     }
 
     private static IEnumerable<GameObject> Active()

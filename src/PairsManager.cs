@@ -175,6 +175,8 @@ public class PairsManager : MonoBehaviour
         // Loads saved progress first so rewards granted in showResult are added to current data
         // before SaveLoad.Save writes it back.
         SaveLoad.Load();
+        // The score is static and outlives the scene: a new visit starts from 0.
+        PairsScoreScript.score = 0;
 
         splashPanel.SetActive(true);
         gamePanel.SetActive(false);

@@ -62,6 +62,12 @@ public class SystemManagerCharacter
                 }
                 break;
         }
+
+        // In the Game scene the gold and XEN shown follow the new balance at once.
+        if (GameManager.getInstance() != null)
+        {
+            GameManager.getInstance().uiManager.reloadUIFromProgress();
+        }
     }
 
     /// <summary>
