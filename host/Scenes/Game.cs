@@ -74,7 +74,6 @@ public static partial class Scenes
             placer.onClick.AddListener(evo.orbPlacer[i].onClick);
         }
         GameObject orbs = Obj("OrbList", evo.panel);
-        orbs.transform.localPosition = new Vector3(0, -300, 0);
         evo.horizontalScrollSnap = GameSnapStrip(orbs, out evo.scrollRect, out evo.scrollContentLayout);
         Label("Text", Btn("InfuseButton", evo.panel, evo.infuseCharacter).gameObject, "Infuse");
 
@@ -193,11 +192,10 @@ public static partial class Scenes
         return menu;
     }
 
-    /// <summary>A menu item sliding in with the menu; returns its label.</summary>
+    /// <summary>A menu item, sliding in and out with the menu; returns its label.</summary>
     private static Text GameMenuItem(PanelBorderMenuScript border, string name, UnityEngine.Events.UnityAction onClick)
     {
         Button button = Btn(name, border.gameObject, onClick);
-        button.transform.localPosition = new Vector3(0, 300 - 100 * border.listMenu.Count, 0);
         border.listMenu.Add(button.gameObject);
         return Label("Text", button.gameObject);
     }
