@@ -28,11 +28,10 @@ public class ShopTests
     private static bool open(string button) { return GameHost.Find(button).GetComponent<Button>().interactable; }
     private static Text text(string path) { return GameHost.Find(path).GetComponent<Text>(); }
 
-    // Leaving goes to BeforeGame, which routes on to Game (another issue's scene, maybe not built yet).
+    // Leaving goes to BeforeGame, which routes on to Game.
     private static void leave(Play play, string command)
     {
-        try { play.Do(command); }
-        catch (ArgumentException e) when (e.Message == "No scene Game") { }
+        play.Do(command);
         Assert.Equal("Game", play.scene);
     }
 

@@ -19,11 +19,9 @@ public class TravellingTests
         return play;
     }
 
-    // The Game scene may not be built yet; then the load was still asked for.
     private static void toGame(Play play, string command)
     {
-        try { play.Do(command); }
-        catch (ArgumentException e) when (e.Message == "No scene Game") { }
+        play.Do(command);
         Assert.Equal("Game", play.scene);
         SaveLoad.Load();
         Assert.False(PlayerProgress.currentPlayerProgress.isTravelling());
