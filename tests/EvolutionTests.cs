@@ -11,23 +11,17 @@ public class EvolutionTests
     // (none for type -1), and elfOrbs Elf orbs.
     private static Play player(int type, int ep, int[] orbs, int elfOrbs)
     {
-        Play play = new Play();
-        SaveLoad.Load();
-        PlayerProgress p = PlayerProgress.currentPlayerProgress;
-        p.firstPlay = false;
-        p.tutorialProgress.alreadyTutorialClickSlime = true;
-        p.tutorialProgress.alreadyTutorialGiveItem = true;
-        p.tutorialProgress.alreadyTutorialTravelling = true;
-        p.dailyLoginProgress.lastLoginBonusRedeemed = DateTime.Today;
-        if (type >= 0)
+        Play play = Play.Player(p =>
         {
-            CharacterProgress slime = new CharacterProgress(type);
-            slime.currentEP = ep;
-            slime.orbAttached = orbs;
+            CharacterProgress slime = type < 0 ? null : new CharacterProgress(type);
+            if (slime != null)
+            {
+                slime.currentEP = ep;
+                slime.orbAttached = orbs;
+            }
             p.getSlot(0).assignCharacter(slime);
-        }
-        p.inventory[(int)ItemData.ITEM_TYPE.ORB_ELF_COMMON] = elfOrbs;
-        SaveLoad.Save();
+            p.inventory[(int)ItemData.ITEM_TYPE.ORB_ELF_COMMON] = elfOrbs;
+        });
         play.Start("BeforeGame");
         return play;
     }

@@ -10,14 +10,7 @@ public class GameSceneTests
     // A player with a Picko in slot A; change adjusts the save before the start.
     private static Play player(Action<PlayerProgress> change = null)
     {
-        Play play = new Play();
-        SaveLoad.Load();
-        PlayerProgress p = PlayerProgress.currentPlayerProgress;
-        p.firstPlay = false;
-        p.getSlot(0).assignCharacter(new CharacterProgress((int)CharacterData.CHARACTER_TYPE.CT_0_FAIRY_H_COMMON));
-        if (change != null) change(p);
-        SaveLoad.Save();
-        return play;
+        return Play.Player(change, atFirstStart: true);
     }
 
     private static void tutorialsDone(PlayerProgress p)

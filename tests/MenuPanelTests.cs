@@ -9,17 +9,7 @@ public class MenuPanelTests
     // A player past the tutorials and today's login, with a Picko in slot A.
     private static Play player(Action<PlayerProgress> change = null)
     {
-        Play play = new Play();
-        SaveLoad.Load();
-        PlayerProgress p = PlayerProgress.currentPlayerProgress;
-        p.firstPlay = false;
-        p.tutorialProgress.alreadyTutorialClickSlime = true;
-        p.tutorialProgress.alreadyTutorialGiveItem = true;
-        p.tutorialProgress.alreadyTutorialTravelling = true;
-        p.dailyLoginProgress.lastLoginBonusRedeemed = DateTime.Today;
-        p.getSlot(0).assignCharacter(new CharacterProgress((int)CharacterData.CHARACTER_TYPE.CT_0_FAIRY_H_COMMON));
-        if (change != null) change(p);
-        SaveLoad.Save();
+        Play play = Play.Player(change);
         play.Start("BeforeGame");
         return play;
     }

@@ -16,6 +16,28 @@ public class Play
         host = new GameHost(data);
     }
 
+    /// <summary>
+    /// A returning player with a Picko in slot A, past the tutorials and today's login unless
+    /// atFirstStart; change adjusts the save before the game starts.
+    /// </summary>
+    public static Play Player(Action<PlayerProgress> change = null, bool atFirstStart = false)
+    {
+        Play play = new Play();
+        SaveLoad.Load();
+        PlayerProgress p = PlayerProgress.currentPlayerProgress;
+        p.firstPlay = false;
+        p.getSlot(0).assignCharacter(new CharacterProgress((int)CharacterData.CHARACTER_TYPE.CT_0_FAIRY_H_COMMON));
+        if (!atFirstStart)
+        {
+            TutorialProgress t = p.tutorialProgress;
+            t.alreadyTutorialClickSlime = t.alreadyTutorialGiveItem = t.alreadyTutorialTravelling = true;
+            p.dailyLoginProgress.lastLoginBonusRedeemed = DateTime.Today;
+        }
+        change?.Invoke(p);
+        SaveLoad.Save();
+        return play;
+    }
+
     public string Start(string scene) { return host.Start(scene); }
     public string Do(string command) { return host.Do(command); }
     public string scene { get { return host.sceneName; } }

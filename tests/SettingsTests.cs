@@ -13,17 +13,7 @@ public class SettingsTests
     // A player past the tutorials and today's login, at home with a Picko.
     private static Play player(Action<PlayerProgress> change = null)
     {
-        Play play = new Play();
-        SaveLoad.Load();
-        PlayerProgress p = PlayerProgress.currentPlayerProgress;
-        p.firstPlay = false;
-        p.getSlot(0).assignCharacter(new CharacterProgress((int)CharacterData.CHARACTER_TYPE.CT_0_FAIRY_H_COMMON));
-        p.tutorialProgress.alreadyTutorialClickSlime = true;
-        p.tutorialProgress.alreadyTutorialGiveItem = true;
-        p.tutorialProgress.alreadyTutorialTravelling = true;
-        p.dailyLoginProgress.lastLoginBonusRedeemed = DateTime.Today;
-        if (change != null) change(p);
-        SaveLoad.Save();
+        Play play = Play.Player(change);
         play.Start("BeforeGame");
         return play;
     }

@@ -13,17 +13,11 @@ public class SlimeCareTests
     // A player past tutorials and today's login, with a slime of the type in slot A.
     private static Play player(CharacterData.CHARACTER_TYPE type, Action<PlayerProgress, CharacterProgress> change = null)
     {
-        Play play = new Play();
-        SaveLoad.Load();
-        PlayerProgress p = PlayerProgress.currentPlayerProgress;
-        p.firstPlay = false;
-        TutorialProgress t = p.tutorialProgress;
-        t.alreadyTutorialClickSlime = t.alreadyTutorialGiveItem = t.alreadyTutorialTravelling = true;
-        p.dailyLoginProgress.lastLoginBonusRedeemed = DateTime.Today;
-        p.getSlot(0).assignCharacter(new CharacterProgress((int)type));
-        if (change != null) change(p, p.getSlot(0).characterProgress);
-        SaveLoad.Save();
-        return play;
+        return Play.Player(p =>
+        {
+            p.getSlot(0).assignCharacter(new CharacterProgress((int)type));
+            if (change != null) change(p, p.getSlot(0).characterProgress);
+        });
     }
 
     // Every clock of the slime last moved that many seconds ago.
