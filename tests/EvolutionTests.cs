@@ -32,17 +32,8 @@ public class EvolutionTests
 
     private static string slimeShown() { return GameHost.Find("SlimePicture").transform.GetChild(0).name; }
 
-    // The save file's copy, leaving the game's own progress in place.
-    private static PlayerProgress saved()
-    {
-        PlayerProgress live = PlayerProgress.currentPlayerProgress;
-        SaveLoad.Load();
-        PlayerProgress file = PlayerProgress.currentPlayerProgress;
-        PlayerProgress.currentPlayerProgress = live;
-        return file;
-    }
 
-    private static int savedElfOrbs() { return saved().inventory[(int)ItemData.ITEM_TYPE.ORB_ELF_COMMON]; }
+    private static int savedElfOrbs() { return Play.Saved().inventory[(int)ItemData.ITEM_TYPE.ORB_ELF_COMMON]; }
 
     [Fact]
     public void InfusingTheLastOrbEvolvesTheSlime()
@@ -63,7 +54,7 @@ public class EvolutionTests
         Assert.Contains("MessageText: Infuse success!", screen);
         Assert.Contains("Elf Orb/CountText: 1x", screen);
         Assert.Equal(1, savedElfOrbs());
-        Assert.Equal(new[] { 0, 1, 0, 1, 0 }, saved().getSlot(0).characterProgress.orbAttached);
+        Assert.Equal(new[] { 0, 1, 0, 1, 0 }, Play.Saved().getSlot(0).characterProgress.orbAttached);
 
         Assert.Contains("MessageText: Evolve this slime?", play.Do("tap OkButton"));
         screen = play.Do("tap YesButton");
@@ -78,7 +69,7 @@ public class EvolutionTests
         play.Do("tap OkButton");
         Assert.False(white.activeSelf);
 
-        CharacterProgress slime = saved().getSlot(0).characterProgress;
+        CharacterProgress slime = Play.Saved().getSlot(0).characterProgress;
         Assert.Equal(evolved.key, slime.typeBasicCharacter);
         Assert.Empty(slime.orbAttached);
     }
@@ -108,7 +99,7 @@ public class EvolutionTests
         play.Do("tap InfuseButton");
         Assert.Contains("MessageText: Infuse failed.", play.Do("tap YesButton"));
         Assert.Equal(0, savedElfOrbs());
-        Assert.Equal(new[] { 2, 0 }, saved().getSlot(0).characterProgress.orbAttached);
+        Assert.Equal(new[] { 2, 0 }, Play.Saved().getSlot(0).characterProgress.orbAttached);
         Assert.Null(placer(3).orbData);
     }
 
@@ -125,7 +116,7 @@ public class EvolutionTests
         Assert.Contains("MessageText: Infuse failed.", screen);
         Assert.Contains("Elf Orb/CountText: 3x", screen);
         Assert.Equal(3, savedElfOrbs());
-        Assert.Equal(new[] { 99 }, saved().getSlot(0).characterProgress.orbAttached);
+        Assert.Equal(new[] { 99 }, Play.Saved().getSlot(0).characterProgress.orbAttached);
     }
 
     [Fact]
@@ -136,7 +127,7 @@ public class EvolutionTests
         play.Do("tap EvolutionButton");
         Assert.Contains("MessageText: Evolve this slime?", play.Do("tap InfuseButton"));
         Assert.Contains("MessageText: Evolution failed: no evolution data.", play.Do("tap YesButton"));
-        Assert.Equal((int)CharacterData.CHARACTER_TYPE.CT_2_ORC_H_COMMON, saved().getSlot(0).characterProgress.typeBasicCharacter);
+        Assert.Equal((int)CharacterData.CHARACTER_TYPE.CT_2_ORC_H_COMMON, Play.Saved().getSlot(0).characterProgress.typeBasicCharacter);
     }
 
     [Fact]

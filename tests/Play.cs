@@ -38,6 +38,16 @@ public class Play
         return play;
     }
 
+    /// <summary>The progress in the save file, leaving the game's live one in place.</summary>
+    public static PlayerProgress Saved()
+    {
+        PlayerProgress live = PlayerProgress.currentPlayerProgress;
+        SaveLoad.Load();
+        PlayerProgress file = PlayerProgress.currentPlayerProgress;
+        PlayerProgress.currentPlayerProgress = live;
+        return file;
+    }
+
     public string Start(string scene) { return host.Start(scene); }
     public string Do(string command) { return host.Do(command); }
     public string scene { get { return host.sceneName; } }

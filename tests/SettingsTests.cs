@@ -24,15 +24,6 @@ public class SettingsTests
         return run("tap SettingsButton");
     }
 
-    // The progress in the save file, leaving the live one in place.
-    private static PlayerProgress saved()
-    {
-        PlayerProgress live = PlayerProgress.currentPlayerProgress;
-        SaveLoad.Load();
-        PlayerProgress file = PlayerProgress.currentPlayerProgress;
-        PlayerProgress.currentPlayerProgress = live;
-        return file;
-    }
 
     private static bool on(string toggle) { return GameHost.Find(toggle).GetComponent<Toggle>().isOn; }
 
@@ -111,18 +102,18 @@ public class SettingsTests
         Assert.Equal("Game", play.scene);
         Assert.Contains("TutorialTouch/Text: Tap to continue", screen);
         Assert.EndsWith("Click Slime", GameHost.Find("TutorialImage").GetComponent<Image>().sprite.name);
-        Assert.Equal(50, saved().currentGold);
+        Assert.Equal(50, Play.Saved().currentGold);
 
         settings(play.Do);
         Assert.Contains("MessageText: Clear all save data?", play.Do("tap ClearSaveDataButton"));
         play.Do("tap NoButton");
-        Assert.Equal(50, saved().currentGold);
+        Assert.Equal(50, Play.Saved().currentGold);
         play.Do("tap ClearSaveDataButton");
         screen = play.Do("tap YesButton");
         Assert.Equal("GameSplash", play.scene);
         Assert.Contains("TouchToStart/Text: Touch to Start", screen);
-        Assert.True(saved().firstPlay);
-        Assert.Equal(0, saved().currentGold);
+        Assert.True(Play.Saved().firstPlay);
+        Assert.Equal(0, Play.Saved().currentGold);
         play.Do("tap TouchToStart");
         Assert.Equal("Story", play.scene);
     }
@@ -137,7 +128,7 @@ public class SettingsTests
         settings(play.Do);
         Assert.Contains("MessageText: Save your game to the cloud?", play.Do("tap SaveCloudButton"));
         Assert.Contains("MessageText: Saved to the cloud.", play.Do("tap YesButton"));
-        Assert.Equal(120, saved().currentGold);
+        Assert.Equal(120, Play.Saved().currentGold);
         play.Do("tap OkButton");
 
         PlayerProgress cloud = null;
@@ -152,7 +143,7 @@ public class SettingsTests
         Assert.Equal("Game", play.scene);
         Assert.Contains("GoldText: 120", screen);
         Assert.Contains("XenText: 7", screen);
-        Assert.Equal(120, saved().currentGold);
+        Assert.Equal(120, Play.Saved().currentGold);
     }
 
     [Fact]
@@ -201,7 +192,7 @@ public class SettingsTests
 
             UnityEngine.Purchasing.StandInStore.payNextPurchase = true;
             Assert.Contains("XenText: 70", play.Do("tap PouchButton"));
-            Assert.Equal(70, saved().currentXen);
+            Assert.Equal(70, Play.Saved().currentXen);
             play.Do("tap OkButton");
         }
         finally

@@ -27,19 +27,10 @@ public class SlimeCareTests
         for (int i = 0; i < c.lastSimulationTime.Length; i++) c.lastSimulationTime[i] = DateTime.Now.AddSeconds(-seconds);
     }
 
-    // What the save file holds; the running game keeps its own progress.
-    private static PlayerProgress saved()
-    {
-        PlayerProgress running = PlayerProgress.currentPlayerProgress;
-        SaveLoad.Load();
-        PlayerProgress file = PlayerProgress.currentPlayerProgress;
-        PlayerProgress.currentPlayerProgress = running;
-        return file;
-    }
 
     private static CharacterProgress slime(int slot = 0)
     {
-        return saved().getSlot(slot).characterProgress;
+        return Play.Saved().getSlot(slot).characterProgress;
     }
 
     private static int? bubble(string slime)
@@ -54,7 +45,7 @@ public class SlimeCareTests
         Play play = player(CT_0_ELF_H_COMMON);
         play.Start("BeforeGame");
         string screen = play.Do("tap " + elf);
-        int gold = saved().currentGold, ep = slime().currentEP;
+        int gold = Play.Saved().currentGold, ep = slime().currentEP;
         Assert.InRange(gold, 5, 8);
         Assert.InRange(ep, 5, 8);
         Assert.Contains("GoldText: " + gold + "\n", screen);
@@ -69,14 +60,14 @@ public class SlimeCareTests
         Play play = player(CT_0_ELF_H_COMMON);
         play.Start("Game");
         play.Do("tap " + elf);
-        int gold = saved().currentGold, ep = slime().currentEP;
+        int gold = Play.Saved().currentGold, ep = slime().currentEP;
         play.Do("tap " + elf);
-        Assert.Equal(gold, saved().currentGold);
+        Assert.Equal(gold, Play.Saved().currentGold);
         Assert.Equal(ep, slime().currentEP);
         // Gold comes again after 5 s, EP only after 15 s.
         play.Do("wait 5");
         play.Do("tap " + elf);
-        Assert.True(saved().currentGold > gold);
+        Assert.True(Play.Saved().currentGold > gold);
         Assert.Equal(ep, slime().currentEP);
         play.Do("wait 10");
         play.Do("tap " + elf);
@@ -92,7 +83,7 @@ public class SlimeCareTests
         string screen = play.Do("drag Green Pot XS onto " + elf);
         Assert.Contains("Green Pot XS/CountText: 1x", screen);
         CharacterProgress c = slime();
-        Assert.Equal(1, saved().inventory[xs]);
+        Assert.Equal(1, Play.Saved().inventory[xs]);
         foreach (int v in new[] { c.currentAttributeHungry, c.currentAttributeHygiene, c.currentAttributeHealth }) Assert.InRange(v, 80, 83);
         Assert.Equal(c.currentAttributeHealth / 100f, GameHost.Find("AttributeBar/HealthBar").GetComponent<Image>().fillAmount, 3);
         Assert.Contains("BonusObject(Clone)/Text: +" + (c.currentAttributeHungry - 75), screen);
@@ -107,7 +98,7 @@ public class SlimeCareTests
         play.Do("drag Green Pot S onto " + elf);
         play.Do("drag Green Pot XS onto HappyButton");
         Assert.Equal(75, slime().currentAttributeHealth);
-        Assert.Equal(1, saved().inventory[xs]);
+        Assert.Equal(1, Play.Saved().inventory[xs]);
         Assert.DoesNotContain("Green Pot", play.Do("tap HappyButton"));
         Assert.Contains("Candy/CountText: 0x", play.Do("tap HungryButton"));
     }
@@ -173,7 +164,7 @@ public class SlimeCareTests
         for (int i = 0; i < 20; i++) screen = play.Do("tap NextButton");
         Assert.Contains("MessageText: Fle is assign to slot Slot A", screen);
         Assert.Equal(80, slime().currentAttributeHealth);
-        Assert.False(saved().firstCharacterDie);
+        Assert.False(Play.Saved().firstCharacterDie);
         Assert.NotNull(GameHost.Find("1-Elf-H-C(Clone)"));
     }
 
@@ -206,7 +197,7 @@ public class SlimeCareTests
         CharacterProgress c = slime();
         Assert.False(c.isInsured);
         Assert.Equal(80, c.currentAttributeHealth);
-        Assert.True(saved().firstCharacterDie);
+        Assert.True(Play.Saved().firstCharacterDie);
     }
 
     [Fact]
