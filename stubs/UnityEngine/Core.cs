@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float deltaTime;
         public static float time;
         public static float unscaledTime;
-        public static float timeScale = 1f;
     }
 
     public enum KeyCode { None, Escape, Return, Space, Backspace }
@@ -34,9 +33,7 @@ namespace UnityEngine
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index)); }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
         public static bool GetButtonDown(string name) { return buttons.Contains(name); }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && buttons.Contains("Fire1"); }
 
         /// <summary>Stand-in only: a key held for the next frame.</summary>
         public static void PressKey(KeyCode key) { nextKeys.Add(key); }
@@ -76,7 +73,6 @@ namespace UnityEngine
             isQuitting = true;
             onQuit?.Invoke();
         }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
     }
 
     /// <summary>Kept in a file under Application.persistentDataPath, one "key=value" line each.</summary>
@@ -112,13 +108,6 @@ namespace UnityEngine
             values[key] = value;
             Write(values);
         }
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return Read().TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue;
-        }
-        public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-        public static bool HasKey(string key) { return Read().ContainsKey(key); }
-        public static void DeleteAll() { Write(new Dictionary<string, string>()); }
         public static void Save() { }
     }
 
@@ -127,8 +116,6 @@ namespace UnityEngine
         /// <summary>Stand-in only: where log lines go; none when null.</summary>
         public static Action<string> logger;
         public static void Log(object message) { logger?.Invoke(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogError(object message) { Log(message); }
     }
 
     public static class Screen
@@ -141,7 +128,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public const float pixelsPerUnit = 100f;
-        public float orthographicSize = 6.4f;
 
         public static Camera main
         {
@@ -181,14 +167,12 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
-        public int sortingOrder;
     }
 
     /// <summary>Bounds centred on the object, sized by <see cref="size"/> (world units, or pixels on a canvas).</summary>
     public class Collider2D : Behaviour
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         public Vector2 offset;
         public Bounds bounds
         {
@@ -200,7 +184,6 @@ namespace UnityEngine
         }
     }
     public class BoxCollider2D : Collider2D { }
-    public class CircleCollider2D : Collider2D { }
 
     public struct AnimatorStateInfo
     {
@@ -214,9 +197,7 @@ namespace UnityEngine
         private readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
         public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
         public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = "Entry" }; }
@@ -233,12 +214,10 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        public bool mute;
         private bool playing;
         public bool isPlaying { get { return playing; } }
         public void Play() { playing = clip != null; }
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
         public void PlayOneShot(AudioClip shot, float volumeScale = 1f) { }
     }
 
@@ -252,7 +231,6 @@ namespace UnityEngine.SocialPlatforms
     {
         void Authenticate(Action<bool> callback);
         bool authenticated { get; }
-        string userName { get; }
         string id { get; }
     }
 
@@ -267,7 +245,6 @@ namespace UnityEngine
         private class LocalUser : ILocalUser
         {
             public bool authenticated { get; private set; }
-            public string userName { get { return "Player"; } }
             public string id { get { return "local"; } }
             public void Authenticate(Action<bool> callback)
             {

@@ -10,9 +10,7 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public Vector2 position;
-        public Vector2 pressPosition;
         public Vector2 delta;
-        public GameObject pointerDrag;
     }
 
     public interface IEventSystemHandler { }
@@ -21,7 +19,6 @@ namespace UnityEngine.EventSystems
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 
-    public class EventSystem : Behaviour { }
 
     /// <summary>
     /// Stand-in only: the pointer as the host drives it. Each call acts in the next frame, as in
@@ -51,7 +48,7 @@ namespace UnityEngine.EventSystems
             EngineLoop.pendingInput += () =>
             {
                 if (target == null || !target.activeInHierarchy) return;
-                PointerEventData data = new PointerEventData { position = screen, pressPosition = screen };
+                PointerEventData data = new PointerEventData { position = screen };
                 GameObject clicked = null;
                 for (Transform t = target.transform; t != null && clicked == null; t = t.parent)
                 {
@@ -83,7 +80,7 @@ namespace UnityEngine.EventSystems
                 GameObject handler = Handler<IBeginDragHandler>(source) ?? Handler<IDragHandler>(source);
                 if (handler == null || !handler.activeInHierarchy) return;
                 Vector3 to = target == null ? from : ScreenPosition(target);
-                PointerEventData data = new PointerEventData { position = from, pressPosition = from, pointerDrag = handler };
+                PointerEventData data = new PointerEventData { position = from };
                 foreach (IBeginDragHandler h in handler.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
                 data.delta = (Vector2)(to - from);
                 data.position = to;

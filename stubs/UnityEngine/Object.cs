@@ -10,10 +10,6 @@ namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
     public class Object
     {
@@ -34,7 +30,6 @@ namespace UnityEngine
         public override bool Equals(object other) { return other is Object o ? this == o : (other == null && destroyed); }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name; }
-        public int GetInstanceID() { return GetHashCode(); }
 
         public static Object Instantiate(Object original) { return Prefab.Instantiate(original, null); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Prefab.Instantiate(original, null); }
@@ -214,7 +209,6 @@ namespace UnityEngine
                     EngineLoop.Call(mb, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -222,9 +216,6 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
 
-        public void Invoke(string methodName, float time) { EngineLoop.Invoke(this, methodName, time); }
-        public void CancelInvoke() { EngineLoop.CancelInvoke(this); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     /// <summary>
@@ -234,15 +225,12 @@ namespace UnityEngine
     {
         private static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         private static readonly List<Object> destroyQueue = new List<Object>();
-        private static readonly List<(MonoBehaviour target, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static bool building;
         private static readonly List<GameObject> built = new List<GameObject>();
 
         /// <summary>Input handed in by the host for the next frame.</summary>
         public static Action pendingInput;
-        /// <summary>Frames run so far.</summary>
-        public static int frameCount;
 
         internal static void Register(MonoBehaviour mb) { behaviours.Add(mb); }
 
@@ -351,8 +339,6 @@ namespace UnityEngine
             GameObject.all.Remove(go);
         }
 
-        internal static void Invoke(MonoBehaviour mb, string method, float time) { invokes.Add((mb, method, time)); }
-        internal static void CancelInvoke(MonoBehaviour mb) { invokes.RemoveAll(i => ReferenceEquals(i.target, mb)); }
 
         /// <summary>
         /// One frame: Time.deltaTime, Start for new scripts, the frame's input state, Update, the
@@ -363,7 +349,6 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             Time.unscaledTime += deltaTime;
-            frameCount++;
             Action input = pendingInput;
             pendingInput = null;
             if (input != null) Input.BeginFrame();
@@ -376,18 +361,6 @@ namespace UnityEngine
                 }
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (!mb.destroyed && mb.started && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "Update");
-
-            for (int i = 0; i < invokes.Count; i++)
-            {
-                var inv = invokes[i];
-                inv.time -= deltaTime;
-                invokes[i] = inv;
-            }
-            foreach (var inv in invokes.Where(i => i.time <= 0).ToArray())
-            {
-                invokes.Remove(inv);
-                if (inv.target != null) Call(inv.target, inv.method);
-            }
 
             input?.Invoke();
             Input.EndFrame();
@@ -408,7 +381,6 @@ namespace UnityEngine
                 if (go.transform.parent == null) DestroyTree(go);
             behaviours.Clear();
             destroyQueue.Clear();
-            invokes.Clear();
             pendingInput = null;
             SceneManagement.SceneManager.Reset();
         }

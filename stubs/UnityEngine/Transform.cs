@@ -24,7 +24,6 @@ namespace UnityEngine
         }
         public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
         public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale
         {
             get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
@@ -55,8 +54,6 @@ namespace UnityEngine
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
         }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
 
         /// <summary>A child by name, or a path of names such as "A/B".</summary>
         public Transform Find(string path)
@@ -73,20 +70,12 @@ namespace UnityEngine
             return t;
         }
 
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform) if (ReferenceEquals(t, p)) return true;
-            return false;
-        }
-
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition

@@ -37,7 +37,6 @@ namespace UnityEngine.Events
     {
         /// <summary>Stand-in only: the listeners a scene or prefab sets.</summary>
         public List<PersistentCall> persistentCalls = new List<PersistentCall>();
-        public int GetPersistentEventCount() { return persistentCalls.Count; }
     }
 
     public class UnityEvent : UnityEventBase
@@ -74,7 +73,6 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
     }
 
     public class Image : Graphic
@@ -83,22 +81,17 @@ namespace UnityEngine.UI
         public Sprite sprite;
         public Type type;
         public float fillAmount = 1f;
-        public bool preserveAspect;
-        public void SetNativeSize() { }
     }
 
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
-        public Color defaultColor { get { return Color.black; } }
     }
 
     public class Selectable : Behaviour
     {
         public bool interactable = true;
         public Image image { get { return GetComponent<Image>(); } set { } }
-        public Graphic targetGraphic { get { return GetComponent<Graphic>(); } set { } }
 
         /// <summary>Interactable itself and under no CanvasGroup that turns interaction off.</summary>
         public bool IsInteractable()
@@ -141,22 +134,17 @@ namespace UnityEngine.UI
         public RectTransform content;
         public Vector2 normalizedPosition;
         public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { normalizedPosition.x = value; } }
-        public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition.y = value; } }
     }
 
     public class GridLayoutGroup : Behaviour
     {
         public Vector2 cellSize = new Vector2(100, 100);
-        public Vector2 spacing;
         public int constraintCount = 2;
     }
 
     public class LayoutElement : Behaviour
     {
         public float minHeight = -1;
-        public float minWidth = -1;
-        public float preferredHeight = -1;
-        public float preferredWidth = -1;
     }
 }
 
@@ -167,12 +155,10 @@ namespace UnityEngine
     {
         public float alpha = 1f;
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 
     public class Canvas : Behaviour
     {
         public float scaleFactor = 1f;
-        public int sortingOrder;
     }
 }
