@@ -7,12 +7,20 @@ using Xunit;
 
 public class Play
 {
+    // Every test's data folder lives here; a new run clears the last run's.
+    private static readonly string root = Path.Combine(Path.GetTempPath(), "slime-tests");
+
     public readonly GameHost host;
     public readonly string data;
 
+    static Play()
+    {
+        if (Directory.Exists(root)) Directory.Delete(root, true);
+    }
+
     public Play()
     {
-        data = Path.Combine(Path.GetTempPath(), "slime-test-" + Guid.NewGuid().ToString("N"));
+        data = Path.Combine(root, Guid.NewGuid().ToString("N"));
         host = new GameHost(data);
     }
 
