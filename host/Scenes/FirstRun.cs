@@ -24,6 +24,7 @@ public static partial class Scenes
         Img("Background", canvas);
         Button touch = Btn("TouchToStart", canvas, manager.touchToStart);
         Label("Text", touch.gameObject, "Touch to Start");
+        Label("VersionText", canvas).gameObject.AddComponent<VersionText>();
     }
 
     public static void Story()

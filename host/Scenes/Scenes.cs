@@ -40,6 +40,7 @@ public static partial class Scenes
         GameObject go = Obj(name, parent, active);
         go.AddComponent<Image>();
         Button button = go.AddComponent<Button>();
+        go.AddComponent<ButtonSFXOnClick>();
         if (onClick != null) button.onClick.AddListener(onClick);
         return button;
     }
