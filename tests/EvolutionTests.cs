@@ -11,7 +11,7 @@ public class EvolutionTests
     // (none for type -1), and elfOrbs Elf orbs.
     private static Play player(int type, int ep, int[] orbs, int elfOrbs)
     {
-        Play play = Play.Player(p =>
+        return Play.AtHome(p =>
         {
             CharacterProgress slime = type < 0 ? null : new CharacterProgress(type);
             if (slime != null)
@@ -22,8 +22,6 @@ public class EvolutionTests
             p.getSlot(0).assignCharacter(slime);
             p.inventory[(int)ItemData.ITEM_TYPE.ORB_ELF_COMMON] = elfOrbs;
         });
-        play.Start("BeforeGame");
-        return play;
     }
 
     private static OrbPlacerInfo placer(int n) { return GameHost.Find("OrbPlacer" + n).GetComponent<OrbPlacerInfo>(); }

@@ -6,14 +6,6 @@ using Xunit;
 // The menu's slime info, relocation and travel panels, started from BeforeGame.
 public class MenuPanelTests
 {
-    // A player past the tutorials and today's login, with a Picko in slot A.
-    private static Play player(Action<PlayerProgress> change = null)
-    {
-        Play play = Play.Player(change);
-        play.Start("BeforeGame");
-        return play;
-    }
-
     private static string open(Play play, string button)
     {
         play.Do("tap MenuButton");
@@ -23,7 +15,7 @@ public class MenuPanelTests
     [Fact]
     public void SlimeInfoShowsEachSlotAndTappingOneWatchesIt()
     {
-        Play play = player(p => p.inventory[(int)ItemData.ITEM_TYPE.SPECIAL_SLOTPLUS_B] = 1);
+        Play play = Play.AtHome(p => p.inventory[(int)ItemData.ITEM_TYPE.SPECIAL_SLOTPLUS_B] = 1);
         string screen = open(play, "SlimeInfoButton");
         Assert.Contains("SlimePanel1/NameText: PICKO", screen);
         Assert.Contains("SlimePanel2/NameText: -", screen);
@@ -44,7 +36,7 @@ public class MenuPanelTests
     [Fact]
     public void ReleasingASlimeAsksEmptiesItsSlotAndGivesItsBonus()
     {
-        Play play = player();
+        Play play = Play.AtHome();
         open(play, "SlimeInfoButton");
         Assert.Contains("MessageText: Release Picko?", play.Do("tap SlimePanel1/ReleaseButton"));
         Assert.Contains("SlimePanel1/NameText: PICKO", play.Do("tap NoButton"));
@@ -71,7 +63,7 @@ public class MenuPanelTests
         };
         try
         {
-            Play play = player();
+            Play play = Play.AtHome();
             open(play, "SlimeInfoButton");
             play.Do("tap SlimePanel1/ReleaseButton");
             play.Do("tap YesButton");
@@ -91,7 +83,7 @@ public class MenuPanelTests
     [Fact]
     public void RelocationBuysAndMovesToAScene()
     {
-        Play play = player(p => p.currentGold = 1500);
+        Play play = Play.AtHome(p => p.currentGold = 1500);
         string screen = open(play, "RelocationButton");
         Assert.Contains("List/Forest/StatusText: Active", screen);
         Assert.Contains("List/Backyard/StatusText: 1,000 Gold", screen);
@@ -120,7 +112,7 @@ public class MenuPanelTests
     [Fact]
     public void RelocationRefusesWhatCannotBeHad()
     {
-        Play play = player(p => p.currentGold = 999);
+        Play play = Play.AtHome(p => p.currentGold = 999);
         open(play, "RelocationButton");
         Assert.DoesNotContain("PopUpMessage", play.Do("tap Coming Soon"));
         Assert.DoesNotContain("PopUpMessage", play.Do("tap Forest"));
@@ -135,7 +127,7 @@ public class MenuPanelTests
     [Fact]
     public void TravelAsksThenGoesOnTheChosenTrip()
     {
-        Play play = player();
+        Play play = Play.AtHome();
         string screen = open(play, "TravelButton");
         Assert.Contains("List/1 Hour/Text: 1 Hour", screen);
         Assert.Contains("List/3 Hours/Text: 3 Hours", screen);

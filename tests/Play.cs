@@ -46,6 +46,14 @@ public class Play
         return play;
     }
 
+    /// <summary>Such a player, started from BeforeGame.</summary>
+    public static Play AtHome(Action<PlayerProgress> change = null)
+    {
+        Play play = Player(change);
+        play.Start("BeforeGame");
+        return play;
+    }
+
     /// <summary>The progress in the save file, leaving the game's live one in place.</summary>
     public static PlayerProgress Saved()
     {

@@ -10,14 +10,6 @@ using Xunit;
 // donate popup behind the XEN button.
 public class SettingsTests
 {
-    // A player past the tutorials and today's login, at home with a Picko.
-    private static Play player(Action<PlayerProgress> change = null)
-    {
-        Play play = Play.Player(change);
-        play.Start("BeforeGame");
-        return play;
-    }
-
     private static string settings(Func<string, string> run)
     {
         run("tap MenuButton");
@@ -32,7 +24,7 @@ public class SettingsTests
     {
         try
         {
-            Play play = player();
+            Play play = Play.AtHome();
             string screen = settings(play.Do);
             Assert.Contains("PanelSettings/HelpButton/Text: Help", screen);
             Assert.True(on("ToggleEN") && !on("ToggleID"));
@@ -64,7 +56,7 @@ public class SettingsTests
     [Fact]
     public void HelpListsEverySectionInOrderEachTitleOpensAndClosesItAndCreditOpens()
     {
-        Play play = player();
+        Play play = Play.AtHome();
         settings(play.Do);
         string screen = play.Do("tap HelpButton");
         string[] titles = Regex.Matches(screen, @"HelpGroups/HelpGroup\(Clone\)/Button/TitleText: (.*)").Select(m => m.Groups[1].Value).ToArray();
@@ -95,7 +87,7 @@ public class SettingsTests
     [Fact]
     public void ResetTutorialAndClearSaveDataAskThenRestartFromTheSplash()
     {
-        Play play = player(p => p.currentGold = 50);
+        Play play = Play.AtHome(p => p.currentGold = 50);
         settings(play.Do);
         Assert.Contains("MessageText: Reset the tutorial?", play.Do("tap ResetTutorialButton"));
         string screen = play.Do("tap YesButton");
@@ -121,7 +113,7 @@ public class SettingsTests
     [Fact]
     public void CloudSaveUploadsAndSavesThenLoadShowsTheCopyAndReplacesTheProgress()
     {
-        Play play = player();
+        Play play = Play.AtHome();
         // Earned since the last local save.
         PlayerProgress.currentPlayerProgress.currentGold = 120;
         PlayerProgress.currentPlayerProgress.currentXen = 7;
@@ -149,7 +141,7 @@ public class SettingsTests
     [Fact]
     public void AFailedSignInAndAnEmptyCloudAreReported()
     {
-        Play play = player();
+        Play play = Play.AtHome();
         settings(play.Do);
         try
         {
@@ -174,7 +166,7 @@ public class SettingsTests
     [Fact]
     public void DonateAddsXenOnlyWhenTheStorePaysAndTheBackdropCloses()
     {
-        Play play = player();
+        Play play = Play.AtHome();
         try
         {
             Assert.Contains("Donate(Clone)/Panel/PouchButton/Text: XEN Pouch", play.Do("tap XenButton"));
