@@ -11,7 +11,6 @@ public class AllMenuTravelOnClick : MonoBehaviour
     // A Button with a child "Text" for the trip's name.
     public static readonly string sPrefabItem = "Prefabs/UI/TravelItem";
 
-    public UIMenuScript uiMenuScript;
     public GameObject listTravel;
 
     public void recreateContent()
@@ -37,7 +36,6 @@ public class AllMenuTravelOnClick : MonoBehaviour
 
             int duration = (int)travelData.id;
             Button button = item.GetComponent<Button>();
-            button.onClick.RemoveAllListeners();
             button.onClick.AddListener(new UnityAction(() => {
                 travelOnClick(duration);
             }));
@@ -47,7 +45,7 @@ public class AllMenuTravelOnClick : MonoBehaviour
     /// <summary>
     /// duration is a TravelData.DURATION value. The trip starts only on yes.
     /// </summary>
-    public void travelOnClick(int duration)
+    private void travelOnClick(int duration)
     {
         TravelData travelData = TravelData.DATA[duration];
         string message = string.Format("Go travelling for {0}?\nYour Slimes will wait at home until you come back.", travelData.name);

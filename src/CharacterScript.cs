@@ -22,12 +22,10 @@ public class CharacterScript : MonoBehaviour {
 	// simulated at all; the zero-health clock counts the time away from it.
 	private static readonly int LAST_SIMULATION_I = (int)AttributeData.ATTRIBUTE_TYPE.GOLD;
 
-	/// <summary>
-	/// Both are looked up in the children (this object included) when the prefab leaves them
-	/// empty. The ChildCollision's object needs a collider to be touched.
-	/// </summary>
-	public BubbleBox bubbleBox;
-	public ChildCollision touchCollision;
+	// Both are found in the children (this object included). The ChildCollision's object needs a
+	// collider to be touched.
+	private BubbleBox bubbleBox;
+	private ChildCollision touchCollision;
 
 	private CharacterProgress characterProgress;
 	private SlotProgress slotProgress;
@@ -45,12 +43,8 @@ public class CharacterScript : MonoBehaviour {
 	private bool isDead = false;
 
 	void Awake() {
-		if (bubbleBox == null) {
-			bubbleBox = GetComponentInChildren<BubbleBox>(true);
-		}
-		if (touchCollision == null) {
-			touchCollision = GetComponentInChildren<ChildCollision>(true);
-		}
+		bubbleBox = GetComponentInChildren<BubbleBox>(true);
+		touchCollision = GetComponentInChildren<ChildCollision>(true);
 		if (touchCollision != null) {
 			touchCollision.TouchDelegate = onTouched;
 		}
@@ -58,7 +52,7 @@ public class CharacterScript : MonoBehaviour {
 
 	/// <summary>
 	/// Binds the slime to its saved progress and slot, then catches up the time it was not shown.
-	/// Nothing is saved here; the next change saves.
+	/// Only a new slime's clocks are saved here; otherwise the next change saves.
 	/// </summary>
 	public void setCharacterProgress(CharacterProgress characterProgress, SlotProgress slotProgress) {
 		this.characterProgress = characterProgress;
@@ -136,13 +130,14 @@ public class CharacterScript : MonoBehaviour {
 	private void simulateAwayTime() {
 		DateTime now = DateTime.Now;
 
-		// A slime never simulated before starts its clocks now.
+		// A slime never simulated before starts its clocks now, and they are saved.
 		if (characterProgress.lastSimulationTime == null || characterProgress.lastSimulationTime.Length != AttributeData.DATA.Length) {
 			characterProgress.lastSimulationTime = new DateTime[AttributeData.DATA.Length];
 			for (int i = 0; i < characterProgress.lastSimulationTime.Length; i++) {
 				characterProgress.lastSimulationTime[i] = now;
 				simulationTimer[i] = 0;
 			}
+			SaveLoad.Save();
 			return;
 		}
 

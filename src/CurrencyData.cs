@@ -16,28 +16,17 @@ public class CurrencyData
     /// The array order must follow CURRENCY_TYPE.
     /// </summary>
     public static readonly CurrencyData[] DATA = new CurrencyData[] {
-        new CurrencyData(
-            CURRENCY_TYPE.GOLD,
-            "Gold",
-            "Prefabs/Item/Coin"
-        ),
-        new CurrencyData(
-            CURRENCY_TYPE.XEN,
-            "Xen",
-            "Prefabs/Item/Xen"
-        )
+        new CurrencyData("Prefabs/Item/Coin"),
+        new CurrencyData("Prefabs/Item/Xen")
     };
 
-    public CURRENCY_TYPE type;
     /// <summary>
-    /// sSpritePrefab is the Resources path of the currency icon.
+    /// The Resources path of the currency icon.
     /// </summary>
-    public string name, sSpritePrefab;
+    public string sSpritePrefab;
 
-    public CurrencyData(CURRENCY_TYPE type, string name, string sSpritePrefab)
+    public CurrencyData(string sSpritePrefab)
     {
-        this.type = type;
-        this.name = name;
         this.sSpritePrefab = sSpritePrefab;
     }
 }

@@ -15,9 +15,6 @@ public class GPGSSaveCloudOriginal
 {
     public static readonly string SAVED_GAME_NAME = "PlayerProgress";
 
-    // Play time already counted in the saved game's metadata, from this run.
-    private float playedTimeCommitted = 0f;
-
     /// <summary>
     /// onSaved(true) once the progress is written to the cloud; false when the user is not signed
     /// in or the service refuses.
@@ -41,24 +38,10 @@ public class GPGSSaveCloudOriginal
             progress.saveDateTime = DateTime.Now;
             byte[] data = toBytes(progress);
 
-            // The play time grows by the time since the last upload, so the longest play time wins
-            // a conflict.
-            float playedNow = Time.unscaledTime;
-            SavedGameMetadataUpdate update = new SavedGameMetadataUpdate.Builder()
-                .WithUpdatedDescription("Saved at " + progress.saveDateTime)
-                .WithUpdatedPlayedTime(metadata.TotalTimePlayed.Add(TimeSpan.FromSeconds(Mathf.Max(0f, playedNow - playedTimeCommitted))))
-                .Build();
+            SavedGameMetadataUpdate update = new SavedGameMetadataUpdate.Builder().Build();
 
             PlayGamesPlatform.Instance.SavedGame.CommitUpdate(metadata, update, data, (SavedGameRequestStatus commitStatus, ISavedGameMetadata savedMetadata) => {
-                if (commitStatus == SavedGameRequestStatus.Success)
-                {
-                    playedTimeCommitted = playedNow;
-                    onSaved(true);
-                }
-                else
-                {
-                    onSaved(false);
-                }
+                onSaved(commitStatus == SavedGameRequestStatus.Success);
             });
         });
     }

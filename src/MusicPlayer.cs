@@ -11,7 +11,6 @@ public class MusicPlayer : MonoBehaviour {
 
 	private AudioSource audioSource;
 	private bool loop = true;
-	private float maxVolume = 1f;
 
 	// Path of the music on this channel; null when stopped.
 	private string currentMusic;
@@ -39,9 +38,6 @@ public class MusicPlayer : MonoBehaviour {
 	private AudioSource getAudioSource() {
 		if (audioSource == null) {
 			audioSource = GetComponent<AudioSource>();
-			if (audioSource == null) {
-				audioSource = gameObject.AddComponent<AudioSource>();
-			}
 			audioSource.loop = loop;
 		}
 		return audioSource;
@@ -65,7 +61,7 @@ public class MusicPlayer : MonoBehaviour {
 	/// fadeIn seconds. The same music already playing just keeps playing (or comes back if it was
 	/// being stopped).
 	/// </summary>
-	public void play(string music, float fadeOut = 0f, float fadeIn = 0f) {
+	public void play(string music, float fadeOut, float fadeIn) {
 		AudioSource source = getAudioSource();
 
 		if (music == currentMusic && source.isPlaying) {
@@ -93,7 +89,7 @@ public class MusicPlayer : MonoBehaviour {
 	/// <summary>
 	/// Fades the music out over fade seconds and stops it. 0 stops at once.
 	/// </summary>
-	public void stop(float fade = 0f) {
+	public void stop(float fade) {
 		AudioSource source = getAudioSource();
 		nextMusic = null;
 
@@ -109,11 +105,11 @@ public class MusicPlayer : MonoBehaviour {
 		}
 	}
 
-	public void playOneShot(string name, float vol = 1f) {
+	public void playOneShot(string name, float vol) {
 		playOneShot(Resources.Load<AudioClip>(name), vol);
 	}
 
-	public void playOneShot(AudioClip clip, float vol = 1f) {
+	public void playOneShot(AudioClip clip, float vol) {
 		if (clip == null)
 			return;
 		getAudioSource().PlayOneShot(clip, vol);
@@ -124,7 +120,7 @@ public class MusicPlayer : MonoBehaviour {
 
 		source.clip = Resources.Load<AudioClip>(music);
 		source.loop = loop;
-		source.volume = fadeIn > 0f ? 0f : maxVolume;
+		source.volume = fadeIn > 0f ? 0f : 1f;
 		source.Play();
 		currentMusic = music;
 
@@ -164,7 +160,7 @@ public class MusicPlayer : MonoBehaviour {
 				}
 			}
 		} else {
-			source.volume = Mathf.Lerp(fadeFromVolume, maxVolume, t);
+			source.volume = Mathf.Lerp(fadeFromVolume, 1f, t);
 			if (t >= 1f) {
 				fade = FADE.NONE;
 			}

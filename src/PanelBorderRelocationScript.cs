@@ -13,7 +13,6 @@ public class PanelBorderRelocationScript : MonoBehaviour
     // A Button with the children "Image" (scene art), "NameText" and "StatusText".
     public static readonly string sPrefabItem = "Prefabs/UI/RelocationItem";
 
-    public UIMenuScript uiMenuScript;
     public GameObject listRelocation;
 
     public void recreateContent()
@@ -38,7 +37,6 @@ public class PanelBorderRelocationScript : MonoBehaviour
 
             int key = data.id;
             Button button = item.GetComponent<Button>();
-            button.onClick.RemoveAllListeners();
             button.onClick.AddListener(new UnityAction(() => {
                 relocationOnClick(key);
             }));
@@ -76,7 +74,7 @@ public class PanelBorderRelocationScript : MonoBehaviour
     /// <summary>
     /// key is a BackgroundSceneData key. The active scene and scenes not available do nothing.
     /// </summary>
-    public void relocationOnClick(int key)
+    private void relocationOnClick(int key)
     {
         if (key == PlayerProgress.currentPlayerProgress.activeBackgroundSceneType)
         {

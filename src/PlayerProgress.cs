@@ -79,12 +79,9 @@ public class PlayerProgress
         return slots[slot];
     }
 
-    /// <summary>
-    /// The index is kept within 0..4.
-    /// </summary>
     public void setActiveSlotMonitoring(int slot)
     {
-        activeSlotMonitoring = Helper.limitMinMaxValue(slot, 0, slots.Length - 1);
+        activeSlotMonitoring = slot;
     }
 
     //Slots holding a slime
@@ -140,12 +137,12 @@ public class PlayerProgress
     }
 
     /// <summary>
-    /// Adds count of the item. Fails (false) for an unknown item, a count below 1, or when the total
-    /// would pass the item's maxStorage; nothing is added then.
+    /// Adds count of the item. Fails (false) for a count below 1, or when the total would pass the
+    /// item's maxStorage; nothing is added then.
     /// </summary>
     public bool addItem(int key, int count)
     {
-        if (!ItemData.DATA.ContainsKey(key) || count <= 0)
+        if (count <= 0)
         {
             return false;
         }
@@ -161,31 +158,22 @@ public class PlayerProgress
     }
 
     /// <summary>
-    /// Takes count of the item away. Fails (false) when fewer than count are owned.
+    /// Takes one of the item away. Fails (false) when none is owned.
     /// </summary>
-    public bool removeItem(int key, int count = 1)
+    public bool removeItem(int key)
     {
-        if (count <= 0)
-        {
-            return false;
-        }
-
         int current = getItemCount(key);
-        if (current < count)
+        if (current < 1)
         {
             return false;
         }
 
-        inventory[key] = current - count;
+        inventory[key] = current - 1;
         return true;
     }
 
     public bool isItemFull(int key)
     {
-        if (!ItemData.DATA.ContainsKey(key))
-        {
-            return false;
-        }
         return getItemCount(key) >= ItemData.DATA[key].maxStorage;
     }
 
@@ -195,7 +183,7 @@ public class PlayerProgress
     /// </summary>
     public bool canBuyItem(int key, CurrencyData.CURRENCY_TYPE curType, int price)
     {
-        if (!ItemData.DATA.ContainsKey(key) || isItemFull(key))
+        if (isItemFull(key))
         {
             return false;
         }
@@ -216,7 +204,7 @@ public class PlayerProgress
     /// </summary>
     public bool canSellItem(int key)
     {
-        if (!ItemData.DATA.ContainsKey(key) || !ItemData.DATA[key].resold)
+        if (!ItemData.DATA[key].resold)
         {
             return false;
         }

@@ -79,18 +79,13 @@ public class SystemManagerCharacter
         List<HStringString> listSSprite = new List<HStringString>();
         List<BonusCharacter> listCharacter = new List<BonusCharacter>();
 
-        List<Bonus> listBonus = BonusData.getBonusGatcha(releaseBonus == null ? new BonusData[0] : releaseBonus, false);
+        List<Bonus> listBonus = BonusData.getBonusGatcha(releaseBonus, false);
         foreach (Bonus bonus in listBonus)
         {
             addBonusToProgressExceptCharacter(bonus, listSSprite, listCharacter);
         }
 
         SaveLoad.Save();
-
-        if (GameManager.getInstance() != null)
-        {
-            GameManager.getInstance().uiManager.reloadUIFromProgress();
-        }
 
         MusicMixer.playSfx(MusicData.SFX_BUY_OR_GET_ITEM, 1f);
         string message = listSSprite.Count > 0 ? "Your Slime has been released. It left you:" : "Your Slime has been released.";
@@ -118,7 +113,7 @@ public class SystemManagerCharacter
 
     private static void confirmGetNewCharacter(List<BonusCharacter> listCharacter, int index, System.Action onEnd)
     {
-        if (listCharacter == null || index >= listCharacter.Count)
+        if (index >= listCharacter.Count)
         {
             if (onEnd != null)
             {
@@ -163,7 +158,7 @@ public class SystemManagerCharacter
         for (int i = 0; i < SlotManager.MAX_SLOT; i++)
         {
             SlotProgress slotProgress = PlayerProgress.currentPlayerProgress.getSlot(i);
-            if (slotProgress != null && slotProgress.isBought() && slotProgress.characterProgress == null)
+            if (slotProgress.isBought() && slotProgress.characterProgress == null)
             {
                 return slotProgress;
             }

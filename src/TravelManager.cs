@@ -8,14 +8,14 @@ using UnityEngine.SceneManagement;
 public class TravelManager : MonoBehaviour
 {
     /// <summary>
-    /// NO_TRAVEL, or a trip while already travelling, is refused (false). Otherwise the trip starts
-    /// now, is saved, and the Travelling scene loads.
+    /// A trip while already travelling is refused. Otherwise the trip starts now, is saved, and
+    /// the Travelling scene loads.
     /// </summary>
-    public bool startTravel(TravelData.DURATION duration)
+    public void startTravel(TravelData.DURATION duration)
     {
-        if (duration == TravelData.DURATION.NO_TRAVEL || PlayerProgress.currentPlayerProgress.isTravelling())
+        if (PlayerProgress.currentPlayerProgress.isTravelling())
         {
-            return false;
+            return;
         }
 
         PlayerProgress.currentPlayerProgress.doTravel(duration);
@@ -23,6 +23,5 @@ public class TravelManager : MonoBehaviour
 
         MusicMixer.getMusicPlayer(0).stop(0.25f);
         SceneManager.LoadScene("Travelling");
-        return true;
     }
 }

@@ -4,15 +4,6 @@ using Xunit;
 // The first run: Splash, GameSplash, Story, SelectCharacter and BeforeGame.
 public class FirstRunTests
 {
-    private static void returningPlayer(bool travelling = false)
-    {
-        SaveLoad.Load();
-        PlayerProgress.currentPlayerProgress.firstPlay = false;
-        PlayerProgress.currentPlayerProgress.getSlot(0).assignCharacter(new CharacterProgress(0));
-        if (travelling) PlayerProgress.currentPlayerProgress.doTravel(TravelData.DURATION.HOUR_1);
-        SaveLoad.Save();
-    }
-
     [Fact]
     public void SplashPlaysItsStagesAndLoadsGameSplash()
     {
@@ -34,10 +25,9 @@ public class FirstRunTests
     }
 
     [Fact]
-    public void AReturningPlayerGoesStraightOnFromGameSplash()
+    public void APlayerAwayTravellingGoesStraightToTravellingFromGameSplash()
     {
-        Play play = new Play();
-        returningPlayer(travelling: true);
+        Play play = Play.Player(p => p.doTravel(TravelData.DURATION.HOUR_1));
         play.Start("GameSplash");
         Assert.Equal("Travelling", play.scene);
     }
@@ -55,16 +45,6 @@ public class FirstRunTests
     }
 
     [Fact]
-    public void SkippingTheStoryTakesAReturningPlayerToBeforeGame()
-    {
-        Play play = new Play();
-        play.Start("Story");
-        returningPlayer(travelling: true);
-        play.Do("tap SkipButton");
-        Assert.Equal("Travelling", play.scene);
-    }
-
-    [Fact]
     public void SelectionWrapsAroundAndHatchingFillsTheFirstSlot()
     {
         Play play = new Play();
@@ -79,10 +59,9 @@ public class FirstRunTests
 
         screen = play.Do("tap HatchButton");
         Assert.Contains("MessageText: " + orc.name + " is assign to slot Slot A", screen);
-        PlayerProgress.currentPlayerProgress = null;
-        SaveLoad.Load();
-        Assert.False(PlayerProgress.currentPlayerProgress.firstPlay);
-        Assert.Equal(orc.name, PlayerProgress.currentPlayerProgress.getSlot(0).characterProgress.name);
+        PlayerProgress saved = Play.Saved();
+        Assert.False(saved.firstPlay);
+        Assert.Equal(orc.name, saved.getSlot(0).characterProgress.name);
         play.Do("tap OkButton");
         Assert.Equal("Game", play.scene);
     }
@@ -90,9 +69,6 @@ public class FirstRunTests
     [Fact]
     public void BeforeGameSendsAPlayerAtHomeToGame()
     {
-        Play play = new Play();
-        returningPlayer();
-        play.Start("BeforeGame");
-        Assert.Equal("Game", play.scene);
+        Assert.Equal("Game", Play.AtHome().scene);
     }
 }

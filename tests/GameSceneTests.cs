@@ -7,19 +7,6 @@ using Xunit;
 // save in another state goes.
 public class GameSceneTests
 {
-    // A player with a Picko in slot A; change adjusts the save before the start.
-    private static Play player(Action<PlayerProgress> change = null)
-    {
-        return Play.Player(change, atFirstStart: true);
-    }
-
-    private static void tutorialsDone(PlayerProgress p)
-    {
-        p.tutorialProgress.alreadyTutorialClickSlime = true;
-        p.tutorialProgress.alreadyTutorialGiveItem = true;
-        p.tutorialProgress.alreadyTutorialTravelling = true;
-    }
-
     private static string tutorialShown()
     {
         return GameHost.Find("TutorialImage").GetComponent<Image>().sprite.name;
@@ -28,7 +15,7 @@ public class GameSceneTests
     [Fact]
     public void StartShowsTheHomeThenTutorialsAndDailyLoginThenTheSlime()
     {
-        Play play = player(p => {
+        Play play = Play.Player(p => {
             p.currentGold = 120;
             p.currentXen = 7;
             p.inventory[(int)ItemData.ITEM_TYPE.SPECIAL_SLOTPLUS_B] = 1;
@@ -37,7 +24,7 @@ public class GameSceneTests
             p.getSlot(1).assignCharacter(p.getSlot(0).characterProgress);
             p.getSlot(0).assignCharacter(null);
             p.activeSlotMonitoring = 1;
-        });
+        }, atFirstStart: true);
         string screen = play.Start("BeforeGame");
         Assert.Equal("Game", play.scene);
         Assert.Contains("GoldText: 120", screen);
@@ -62,15 +49,17 @@ public class GameSceneTests
         Assert.Equal(slime.currentAttributeHappy / 100f, GameHost.Find("AttributeBar/HappyBar").GetComponent<Image>().fillAmount, 3);
         Assert.True(GameHost.Find("InsuranceButton").GetComponent<Button>().interactable);
 
-        SaveLoad.Load();
-        TutorialProgress saved = PlayerProgress.currentPlayerProgress.tutorialProgress;
-        Assert.True(saved.alreadyTutorialClickSlime && saved.alreadyTutorialGiveItem && saved.alreadyTutorialTravelling);
+        PlayerProgress saved = Play.Saved();
+        TutorialProgress tutorials = saved.tutorialProgress;
+        Assert.True(tutorials.alreadyTutorialClickSlime && tutorials.alreadyTutorialGiveItem && tutorials.alreadyTutorialTravelling);
+        // A new slime's clocks start in the save, so the time away from now on counts.
+        Assert.NotNull(saved.getSlot(1).characterProgress.lastSimulationTime);
     }
 
     [Fact]
     public void ATutorialSavedAsDoneIsSkipped()
     {
-        Play play = player(p => p.tutorialProgress.alreadyTutorialClickSlime = true);
+        Play play = Play.Player(p => p.tutorialProgress.alreadyTutorialClickSlime = true, atFirstStart: true);
         play.Start("Game");
         Assert.EndsWith("Give Item 1", tutorialShown());
     }
@@ -78,17 +67,16 @@ public class GameSceneTests
     [Fact]
     public void AnUnownedSavedSceneFallsBackToTheForest()
     {
-        Play play = player(p => p.activeBackgroundSceneType = (int)BackgroundSceneData.SCENE_TYPE.BACKYARD);
+        Play play = Play.Player(p => p.activeBackgroundSceneType = (int)BackgroundSceneData.SCENE_TYPE.BACKYARD);
         play.Start("Game");
         Assert.Equal("Forest", GameHost.Find("Background").GetComponentInChildren<BackgroundSceneScript>().getData().name);
-        SaveLoad.Load();
-        Assert.Equal((int)BackgroundSceneData.SCENE_TYPE.FOREST, PlayerProgress.currentPlayerProgress.activeBackgroundSceneType);
+        Assert.Equal((int)BackgroundSceneData.SCENE_TYPE.FOREST, Play.Saved().activeBackgroundSceneType);
     }
 
     [Fact]
     public void DailyLoginGrantsTheDayPrizeOncePerDay()
     {
-        Play play = player(tutorialsDone);
+        Play play = Play.Player(p => p.dailyLoginProgress.lastLoginBonusRedeemed = DateTime.MinValue);
         string screen = play.Start("Game");
         int prize = ((BonusCurrency)PlayerProgress.currentPlayerProgress.dailyLoginProgress.objectBonus[0]).value;
         Assert.Contains("Day1/Text: " + prize, screen);
@@ -114,8 +102,7 @@ public class GameSceneTests
     {
         Bonus[] week = new Bonus[7];
         for (int i = 0; i < week.Length; i++) week[i] = new BonusCurrency(CurrencyData.CURRENCY_TYPE.XEN, 1000 + i);
-        Play play = player(p => {
-            tutorialsDone(p);
+        Play play = Play.Player(p => {
             p.dailyLoginProgress.loginBonusDay = (int)DailyLoginPopUp.DAY.DAY7;
             p.dailyLoginProgress.objectBonus = week;
             p.dailyLoginProgress.lastLoginBonusRedeemed = DateTime.Today.AddDays(-1);
@@ -139,11 +126,7 @@ public class GameSceneTests
     [Fact]
     public void MenuClosesOnItsBackdropAndEscapeStepsBackThenAsksToQuit()
     {
-        Play play = player(p => {
-            tutorialsDone(p);
-            p.dailyLoginProgress.lastLoginBonusRedeemed = DateTime.Today;
-        });
-        play.Start("Game");
+        Play play = Play.AtHome();
         Assert.Contains("SlimeInfoButton/Text: Slime Info", play.Do("tap MenuButton"));
         Assert.DoesNotContain("UIMenu", play.Do("tap UIMenu/BlackScreen"));
         play.Do("tap MenuButton");
@@ -171,7 +154,7 @@ public class GameSceneTests
         play.Start("Game");
         Assert.Equal("GameSplash", play.scene);
 
-        play = player(p => p.doTravel(TravelData.DURATION.HOUR_1));
+        play = Play.Player(p => p.doTravel(TravelData.DURATION.HOUR_1));
         play.Start("Game");
         Assert.Equal("Travelling", play.scene);
     }

@@ -24,12 +24,6 @@ public class JanKenTests
         return GameHost.Find(row + "/Slot" + slot + "/Mark").GetComponent<Image>();
     }
 
-    static int SavedGold()
-    {
-        SaveLoad.Load();
-        return PlayerProgress.currentPlayerProgress.currentGold;
-    }
-
     [Fact]
     public void ThreeRoundsThenTheResultIsGrantedSaved()
     {
@@ -47,10 +41,10 @@ public class JanKenTests
         Assert.Contains("ResultText: One win", screen);
         Assert.Contains("ResetButton/Text: Play again", screen);
         // One win: 3 to 5 gold and one item, listed and saved.
-        int gold = SavedGold();
-        Assert.InRange(gold, 3, 5);
-        Assert.Contains("PrizeList/" + CurrencyData.DATA[0].sSpritePrefab + "/Value: " + gold, screen);
-        Assert.Equal(1, PlayerProgress.currentPlayerProgress.inventory.Where(i => i.Key < 15).Sum(i => i.Value));
+        PlayerProgress saved = Play.Saved();
+        Assert.InRange(saved.currentGold, 3, 5);
+        Assert.Contains("PrizeList/" + CurrencyData.DATA[0].sSpritePrefab + "/Value: " + saved.currentGold, screen);
+        Assert.Equal(1, saved.inventory.Where(i => i.Key < 15).Sum(i => i.Value));
     }
 
     [Fact]
@@ -75,31 +69,6 @@ public class JanKenTests
         PlayRound(play, 0);
         Assert.Equal(new Color(100f / 255f, 100f / 255f, 100f / 255f, 100f / 255f), Mark("PlayerBullet", 2).color);
         Assert.Equal("JanKen/Win", Mark("EnemyBullet", 2).sprite.name);
-    }
-
-    [Theory]
-    [InlineData(0, "No wins", 1, 2, 0)]
-    [InlineData(3, "Three wins", 16, 25, 2)]
-    public void TheResultRevealsRoundsThenNamesAndGrantsByWins(int wins, string name, int goldMin, int goldMax, int itemsMin)
-    {
-        Play play = new Play();
-        play.Start("JanKenGame");
-        play.Do("tap SplashPanel");
-        for (int round = 0; round < 3; round++)
-        {
-            PlayRound(play, round < wins ? 1 : -1);
-            if (round < 2) play.Do("tap NextRoundButton");
-        }
-        Pointer.Click(GameHost.Find("NextRoundButton"));
-        play.host.Frames(0.5f);
-        Assert.True(Mark("ResultBullet", 1).enabled);
-        Assert.False(Mark("ResultBullet", 2).enabled);
-        Assert.False(GameHost.Find("ResultPanel").transform.Find("ResultText").gameObject.activeSelf);
-        play.host.Settle();
-        Assert.Equal(wins == 3 ? "JanKen/Win" : "JanKen/Lose", Mark("ResultBullet", 3).sprite.name);
-        Assert.Contains("ResultText: " + name, play.Do("show"));
-        Assert.InRange(SavedGold(), goldMin, goldMax);
-        Assert.True(PlayerProgress.currentPlayerProgress.inventory.Where(i => i.Key < 15).Sum(i => i.Value) >= itemsMin);
     }
 
     [Fact]

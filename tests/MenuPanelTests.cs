@@ -29,8 +29,7 @@ public class MenuPanelTests
         Assert.Equal(0, PlayerProgress.currentPlayerProgress.activeSlotMonitoring);
         Assert.DoesNotContain("UIMenu", play.Do("tap SlimePanel2"));
         Assert.Equal(-6.25f, GameHost.Find("Main Camera").transform.position.x, 3);
-        SaveLoad.Load();
-        Assert.Equal(1, PlayerProgress.currentPlayerProgress.activeSlotMonitoring);
+        Assert.Equal(1, Play.Saved().activeSlotMonitoring);
     }
 
     [Fact]
@@ -47,9 +46,9 @@ public class MenuPanelTests
         Assert.Contains("Orb - Fairy/Value: 1x", screen);
         Assert.Contains("SlimePanel1/NameText: -", play.Do("tap OkButton"));
         Assert.Empty(GameHost.Find("Characters").GetComponentsInChildren<CharacterScript>());
-        SaveLoad.Load();
-        Assert.Null(PlayerProgress.currentPlayerProgress.getSlot(0).characterProgress);
-        Assert.Equal(1, PlayerProgress.currentPlayerProgress.inventory[(int)ItemData.ITEM_TYPE.ORB_FAIRY_COMMON]);
+        PlayerProgress saved = Play.Saved();
+        Assert.Null(saved.getSlot(0).characterProgress);
+        Assert.Equal(1, saved.inventory[(int)ItemData.ITEM_TYPE.ORB_FAIRY_COMMON]);
     }
 
     [Fact]
@@ -71,8 +70,7 @@ public class MenuPanelTests
             Assert.Contains("You found Fle, but there is no empty slot for it.", play.Do("tap YesButton"));
             Assert.Contains("SlimePanel1/NameText: KIPO", play.Do("tap OkButton"));
             Assert.NotNull(GameHost.Find("Characters/0-Orc-H-C(Clone)"));
-            SaveLoad.Load();
-            Assert.Equal(30, PlayerProgress.currentPlayerProgress.getSlot(0).characterProgress.currentEP);
+            Assert.Equal(30, Play.Saved().getSlot(0).characterProgress.currentEP);
         }
         finally
         {
@@ -105,8 +103,7 @@ public class MenuPanelTests
         Assert.Contains("List/Backyard/StatusText: Active", screen);
         Assert.Equal("Backyard", GameHost.Find("Background").GetComponentInChildren<BackgroundSceneScript>().getData().name);
         Assert.Equal(new Vector3(-12.5f, -2.5f, 0), slime.transform.position);
-        SaveLoad.Load();
-        Assert.Equal((int)BackgroundSceneData.SCENE_TYPE.BACKYARD, PlayerProgress.currentPlayerProgress.activeBackgroundSceneType);
+        Assert.Equal((int)BackgroundSceneData.SCENE_TYPE.BACKYARD, Play.Saved().activeBackgroundSceneType);
     }
 
     [Fact]
@@ -119,9 +116,9 @@ public class MenuPanelTests
         play.Do("tap Backyard");
         Assert.Contains("MessageText: Failed to buy.", play.Do("tap YesButton"));
         play.Do("tap OkButton");
-        SaveLoad.Load();
-        Assert.Equal(999, PlayerProgress.currentPlayerProgress.currentGold);
-        Assert.False(PlayerProgress.currentPlayerProgress.isBoughtScene((int)BackgroundSceneData.SCENE_TYPE.BACKYARD, false));
+        PlayerProgress saved = Play.Saved();
+        Assert.Equal(999, saved.currentGold);
+        Assert.False(saved.isBoughtScene((int)BackgroundSceneData.SCENE_TYPE.BACKYARD, false));
     }
 
     [Fact]
@@ -141,7 +138,6 @@ public class MenuPanelTests
         play.Do("tap 3 Hours");
         Assert.Contains("RemainingCountdown: 2:59:5", play.Do("tap YesButton"));
         Assert.Equal("Travelling", play.scene);
-        SaveLoad.Load();
-        Assert.Equal((int)TravelData.DURATION.HOUR_3, PlayerProgress.currentPlayerProgress.activeTravel);
+        Assert.Equal((int)TravelData.DURATION.HOUR_3, Play.Saved().activeTravel);
     }
 }

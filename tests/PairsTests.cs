@@ -32,12 +32,6 @@ public class PairsTests
         return UnityEngine.Object.FindObjectOfType<PairsManager>().chScript;
     }
 
-    private static int savedGold()
-    {
-        SaveLoad.Load();
-        return PlayerProgress.currentPlayerProgress.currentGold;
-    }
-
     // Home and quit load BeforeGame, which routes on at once: one frame shows where the tap went.
     private static string leave(Play play, string button)
     {
@@ -62,7 +56,7 @@ public class PairsTests
         Assert.Contains("Canvas/ResultPanel/GradeText: Perfect\n", screen);
         Assert.Contains("Canvas/ResultPanel/PrizeList/Prefabs/Item/Coin/Value: ", screen);
         // The top tier's two gold prizes: 5-15 and 26-50.
-        Assert.InRange(savedGold(), 31, 65);
+        Assert.InRange(Play.Saved().currentGold, 31, 65);
     }
 
     [Fact]
@@ -93,7 +87,7 @@ public class PairsTests
         screen = turn(play, false);
         Assert.Contains("Canvas/ResultPanel/GradeText: Worst\n", screen);
         Assert.True(marks().gobjX5.activeSelf);
-        Assert.InRange(savedGold(), 1, 5);
+        Assert.InRange(Play.Saved().currentGold, 1, 5);
 
         screen = play.Do("tap BackButton");
         Assert.Contains("Canvas/SplashPanel/StartButton/Text: Start", screen);

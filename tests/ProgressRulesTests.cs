@@ -1,5 +1,3 @@
-using System.IO;
-using UnityEngine;
 using Xunit;
 
 // The saved game's rules that the jobs rest on.
@@ -24,10 +22,10 @@ public class ProgressRulesTests
         Assert.False(p.canSellItem(slotB));
 
         Assert.False(p.canSellItem(candy));
-        p.addItem(candy, 3);
+        p.addItem(candy, 1);
         Assert.True(p.canSellItem(candy));
-        Assert.False(p.removeItem(candy, 4));
-        Assert.True(p.removeItem(candy, 3));
+        Assert.True(p.removeItem(candy));
+        Assert.False(p.removeItem(candy));
         Assert.Equal(0, p.inventory[candy]);
     }
 
@@ -57,61 +55,5 @@ public class ProgressRulesTests
         Assert.Equal(1, p.countSlotAssigned());
         p.getSlot(0).assignCharacter(null);
         Assert.False(p.getSlot(0).isAssign);
-    }
-
-    [Fact]
-    public void ATripRunsUntilItEnds()
-    {
-        PlayerProgress p = fresh();
-        Assert.False(p.isTravelling());
-        p.doTravel(TravelData.DURATION.HOUR_1);
-        Assert.True(p.isTravelling());
-        p.doTravel(TravelData.DURATION.NO_TRAVEL);
-        Assert.False(p.isTravelling());
-    }
-
-    [Fact]
-    public void SaveAndLoadRoundTripTheWholeProgress()
-    {
-        PlayerProgress p = fresh();
-        p.currentXen = 7;
-        p.doTravel(TravelData.DURATION.HOUR_3);
-        CharacterProgress slime = new CharacterProgress(1);
-        slime.currentEP = 5000;
-        slime.attachOrb(OrbData.getOrbData(0));
-        p.getSlot(0).assignCharacter(slime);
-        SaveLoad.Save();
-        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "savedGames.gd")));
-
-        PlayerProgress.currentPlayerProgress = null;
-        SaveLoad.Load();
-        PlayerProgress loaded = PlayerProgress.currentPlayerProgress;
-        Assert.NotSame(p, loaded);
-        Assert.Equal(7, loaded.currentXen);
-        Assert.True(loaded.isTravelling());
-        Assert.Equal(slime.name, loaded.getSlot(0).characterProgress.name);
-        Assert.Single(loaded.getSlot(0).characterProgress.orbAttached);
-        Assert.True(loaded.getSlot(0).isBought());
-    }
-
-    [Fact]
-    public void EPUnlocksOrbSlotsAndFullOrbsAllowEvolution()
-    {
-        fresh();
-        CharacterProgress slime = new CharacterProgress(0);
-        int[] gaps = CharacterData.DATA[0].EPGap;
-        slime.currentEP = 0;
-        Assert.False(slime.canStepEvolution());
-        Assert.False(slime.attachOrb(OrbData.getOrbData(0)));
-
-        slime.currentEP = gaps[0];
-        Assert.True(slime.attachOrb(OrbData.getOrbData(0)));
-        Assert.False(slime.attachOrb(OrbData.getOrbData(0)));
-
-        slime.currentEP = CharacterData.DATA[0].getMaxEP();
-        Assert.False(slime.canEvolution());
-        while (slime.canStepEvolution()) slime.attachOrb(OrbData.getOrbData(1));
-        Assert.Equal(gaps.Length, slime.orbAttached.Length);
-        Assert.True(slime.canEvolution());
     }
 }

@@ -9,11 +9,7 @@ public class ShopTests
 {
     private static Play openShop(Action<PlayerProgress> prepare)
     {
-        Play play = new Play();
-        SaveLoad.Load();
-        PlayerProgress.currentPlayerProgress.firstPlay = false;
-        prepare(PlayerProgress.currentPlayerProgress);
-        SaveLoad.Save();
+        Play play = Play.Player(prepare);
         play.Start("Shop");
         return play;
     }
@@ -53,8 +49,7 @@ public class ShopTests
         Assert.Contains("Ice Cream Cone/ItemCountText: 0x", screen);
         Assert.Contains("Canvas/GoldText: " + (20 - price + back), screen);
 
-        SaveLoad.Load();
-        Assert.Equal(20 - price + back, PlayerProgress.currentPlayerProgress.currentGold);
+        Assert.Equal(20 - price + back, Play.Saved().currentGold);
         leave(play, "tap HomeButton");
     }
 

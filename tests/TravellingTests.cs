@@ -8,23 +8,23 @@ public class TravellingTests
     // A save away on a trip that began minutesAgo minutes ago, started from BeforeGame.
     private static Play travelling(TravelData.DURATION duration, double minutesAgo)
     {
-        Play play = new Play();
-        SaveLoad.Load();
-        PlayerProgress.currentPlayerProgress.firstPlay = false;
-        PlayerProgress.currentPlayerProgress.doTravel(duration);
-        PlayerProgress.currentPlayerProgress.beginTimeTravel = DateTime.Now.AddMinutes(-minutesAgo);
-        SaveLoad.Save();
+        Play play = Play.Player(p => {
+            p.doTravel(duration);
+            p.beginTimeTravel = DateTime.Now.AddMinutes(-minutesAgo);
+        });
         play.Start("BeforeGame");
         Assert.Equal("Travelling", play.scene);
         return play;
     }
 
-    private static void toGame(Play play, string command)
+    // The saved progress once back home.
+    private static PlayerProgress toGame(Play play, string command)
     {
         play.Do(command);
         Assert.Equal("Game", play.scene);
-        SaveLoad.Load();
-        Assert.False(PlayerProgress.currentPlayerProgress.isTravelling());
+        PlayerProgress saved = Play.Saved();
+        Assert.False(saved.isTravelling());
+        return saved;
     }
 
     [Fact]
@@ -38,8 +38,7 @@ public class TravellingTests
         // One hour: 10 to 25 gold always, another 10 to 25 on half the rolls.
         Assert.InRange(gold, 10, 50);
 
-        toGame(play, "tap OkButton");
-        Assert.Equal(gold, PlayerProgress.currentPlayerProgress.currentGold);
+        Assert.Equal(gold, toGame(play, "tap OkButton").currentGold);
     }
 
     [Fact]
@@ -54,8 +53,7 @@ public class TravellingTests
         Assert.True(PlayerProgress.currentPlayerProgress.isTravelling());
 
         Assert.Contains("Cancel the travel?", play.Do("tap BackButton"));
-        toGame(play, "tap YesButton");
-        Assert.Equal(0, PlayerProgress.currentPlayerProgress.currentGold);
+        Assert.Equal(0, toGame(play, "tap YesButton").currentGold);
     }
 
     [Fact]

@@ -169,14 +169,10 @@ public static partial class Scenes
         }
 
         menu.panelRelocation = GameMenuPanel(menu, "PanelRelocation");
-        PanelBorderRelocationScript relocation = menu.panelRelocation.AddComponent<PanelBorderRelocationScript>();
-        relocation.uiMenuScript = menu;
-        relocation.listRelocation = Obj("List", menu.panelRelocation);
+        menu.panelRelocation.AddComponent<PanelBorderRelocationScript>().listRelocation = Obj("List", menu.panelRelocation);
 
         menu.panelTravel = GameMenuPanel(menu, "PanelTravel");
-        AllMenuTravelOnClick travel = menu.panelTravel.AddComponent<AllMenuTravelOnClick>();
-        travel.uiMenuScript = menu;
-        travel.listTravel = Obj("List", menu.panelTravel);
+        menu.panelTravel.AddComponent<AllMenuTravelOnClick>().listTravel = Obj("List", menu.panelTravel);
 
         menu.panelHelp = GameMenuPanel(menu, "PanelHelp");
         menu.panelHelp.AddComponent<PanelBorderHelpScript>().panelHelpGroup = Obj("HelpGroups", menu.panelHelp);

@@ -8,65 +8,28 @@ namespace GooglePlayGames.BasicApi.SavedGame
     public enum SavedGameRequestStatus
     {
         Success = 1,
-        TimeoutError = -1,
-        InternalError = -2,
-        AuthenticationError = -3,
         BadInputError = -4
     }
 
     public enum ConflictResolutionStrategy
     {
-        UseLongestPlaytime,
-        UseOriginal,
-        UseUnmerged
+        UseLongestPlaytime
     }
 
     public interface ISavedGameMetadata
     {
         bool IsOpen { get; }
         string Filename { get; }
-        string Description { get; }
-        TimeSpan TotalTimePlayed { get; }
-        DateTime LastModifiedTimestamp { get; }
     }
 
+    // Nothing of the metadata is kept here, so an update carries no change.
     public struct SavedGameMetadataUpdate
     {
-        private string description;
-        private TimeSpan? playedTime;
-
-        public string UpdatedDescription { get { return description; } }
-        public TimeSpan? UpdatedPlayedTime { get { return playedTime; } }
-
         public struct Builder
         {
-            private string description;
-            private TimeSpan? playedTime;
-
-            public Builder WithUpdatedDescription(string description)
-            {
-                this.description = description;
-                return this;
-            }
-
-            public Builder WithUpdatedPlayedTime(TimeSpan newPlayedTime)
-            {
-                this.playedTime = newPlayedTime;
-                return this;
-            }
-
-            // No cover image is kept here.
-            public Builder WithUpdatedPngCoverImage(byte[] newPngCoverImage)
-            {
-                return this;
-            }
-
             public SavedGameMetadataUpdate Build()
             {
-                SavedGameMetadataUpdate update = new SavedGameMetadataUpdate();
-                update.description = description;
-                update.playedTime = playedTime;
-                return update;
+                return new SavedGameMetadataUpdate();
             }
         }
     }
@@ -88,9 +51,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
     {
         public bool IsOpen { get; set; }
         public string Filename { get; set; }
-        public string Description { get; set; }
-        public TimeSpan TotalTimePlayed { get; set; }
-        public DateTime LastModifiedTimestamp { get; set; }
     }
 
     // Answers at once, on the caller's thread.
@@ -120,10 +80,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
             FileSavedGameMetadata metadata = new FileSavedGameMetadata();
             metadata.IsOpen = true;
             metadata.Filename = filename;
-            string path = fileOf(filename);
-            if (File.Exists(path)) {
-                metadata.LastModifiedTimestamp = File.GetLastWriteTime(path);
-            }
             completedCallback(SavedGameRequestStatus.Success, metadata);
         }
 
@@ -153,9 +109,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
             FileSavedGameMetadata saved = new FileSavedGameMetadata();
             saved.IsOpen = false;
             saved.Filename = metadata.Filename;
-            saved.Description = updateForMetadata.UpdatedDescription ?? metadata.Description;
-            saved.TotalTimePlayed = updateForMetadata.UpdatedPlayedTime ?? metadata.TotalTimePlayed;
-            saved.LastModifiedTimestamp = DateTime.Now;
             completedCallback(SavedGameRequestStatus.Success, saved);
         }
     }

@@ -54,7 +54,7 @@ namespace SmartLocalization
         public SmartCultureInfo GetDeviceCultureIfSupported()
         {
             string code = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
-            if ((code == "en" || code == "id") && File.Exists(languageFile(code))) {
+            if (File.Exists(languageFile(code))) {
                 return new SmartCultureInfo(code);
             }
             return null;

@@ -10,11 +10,9 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
-        public static float time;
-        public static float unscaledTime;
     }
 
-    public enum KeyCode { None, Escape, Return, Space, Backspace }
+    public enum KeyCode { None, Escape }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
@@ -57,7 +55,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { LinuxPlayer, OSXPlayer, IPhonePlayer }
 
     public static class Application
     {
@@ -108,7 +106,6 @@ namespace UnityEngine
             values[key] = value;
             Write(values);
         }
-        public static void Save() { }
     }
 
     public static class Debug
@@ -173,13 +170,12 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 size = new Vector2(1, 1);
-        public Vector2 offset;
         public Bounds bounds
         {
             get
             {
                 Vector3 s = transform.lossyScale;
-                return new Bounds(transform.position + (Vector3)offset, new Vector3(size.x * Mathf.Abs(s.x), size.y * Mathf.Abs(s.y), float.MaxValue));
+                return new Bounds(transform.position, new Vector3(size.x * Mathf.Abs(s.x), size.y * Mathf.Abs(s.y), float.MaxValue));
             }
         }
     }
@@ -201,13 +197,11 @@ namespace UnityEngine
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
         public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = "Entry" }; }
-        public void Play(string state) { }
     }
 
-    public class AudioClip : Object
-    {
-        public float length;
-    }
+
+
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
@@ -231,7 +225,6 @@ namespace UnityEngine.SocialPlatforms
     {
         void Authenticate(Action<bool> callback);
         bool authenticated { get; }
-        string id { get; }
     }
 
 }
@@ -245,7 +238,6 @@ namespace UnityEngine
         private class LocalUser : ILocalUser
         {
             public bool authenticated { get; private set; }
-            public string id { get { return "local"; } }
             public void Authenticate(Action<bool> callback)
             {
                 authenticated = signInSucceeds;

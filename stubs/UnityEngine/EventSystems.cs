@@ -29,7 +29,7 @@ namespace UnityEngine.EventSystems
         /// <summary>Where an object stands on the screen: a canvas object's position is in pixels already.</summary>
         public static Vector3 ScreenPosition(GameObject go)
         {
-            if (go.GetComponentInParent<Canvas>() != null || Camera.main == null) return go.transform.position;
+            if (Handler<Canvas>(go) != null || Camera.main == null) return go.transform.position;
             return Camera.main.WorldToScreenPoint(go.transform.position);
         }
 

@@ -26,22 +26,12 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return !(o == null); }
         public override bool Equals(object other) { return other is Object o ? this == o : (other == null && destroyed); }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name; }
 
         public static Object Instantiate(Object original) { return Prefab.Instantiate(original, null); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Prefab.Instantiate(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Prefab.Instantiate(original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Prefab.Instantiate(original, parent); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = (T)Prefab.Instantiate(original, null);
-            Prefab.TransformOf(copy).position = position;
-            Prefab.TransformOf(copy).rotation = rotation;
-            return copy;
-        }
 
         /// <summary>Destroyed at the end of the frame, as in Unity.</summary>
         public static void Destroy(Object obj, float t = 0f)
@@ -85,7 +75,6 @@ namespace UnityEngine
         internal bool keptOnLoad;
         internal bool isTemplate;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
@@ -98,7 +87,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return selfActive; } }
         public bool activeInHierarchy
         {
@@ -114,8 +102,6 @@ namespace UnityEngine
             if (!before && after) EngineLoop.Activate(this);
             else if (before && !after) EngineLoop.Deactivate(this);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
@@ -157,15 +143,6 @@ namespace UnityEngine
             foreach (Transform child in transform) list.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
             return list.ToArray();
         }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
@@ -183,16 +160,10 @@ namespace UnityEngine
         internal GameObject owner;
         public GameObject gameObject { get { return owner; } internal set { owner = value; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public bool CompareTag(string t) { return owner.tag == t; }
     }
 
     public class Behaviour : Component
@@ -347,8 +318,6 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
-            Time.unscaledTime += deltaTime;
             Action input = pendingInput;
             pendingInput = null;
             if (input != null) Input.BeginFrame();

@@ -43,7 +43,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke()
         {
@@ -56,7 +55,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T0 arg0)
         {
@@ -77,9 +75,7 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
-        public Type type;
         public float fillAmount = 1f;
     }
 
