@@ -118,8 +118,7 @@ public class PlayerProgress
     public bool isBoughtScene(int key, bool isItemKey)
     {
         int itemKey = isItemKey ? key : HelperTamagoSlime.convertSceneKeyToItemKey(key);
-        int count;
-        return inventory.TryGetValue(itemKey, out count) && count > 0;
+        return getItemCount(itemKey) > 0;
     }
 
     public bool isTravelling()
