@@ -97,6 +97,7 @@ public class BubbleBox : MonoBehaviour {
 	/// </summary>
 	void DisposeBubble(System.Action afterAnimation = null) {
 		startTime = false;
+		curTime = 0;
 		LeanTween.scale (this.gameObject, new Vector3 (0, 0, 1), 0.25f).setEase (LeanTweenType.easeOutBack).setOnComplete (() => {
 			if (destroyAfterFinish) {
 				GameObject.Destroy (this.gameObject);

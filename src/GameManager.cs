@@ -27,12 +27,14 @@ public class GameManager : MonoBehaviour
 	{
         // fix bug datatable serialization 
         Environment.SetEnvironmentVariable("MONO_REFLECTION_SERIALIZER", "yes");
-        // A second GameManager destroys its own object, but Initialize below still runs on it and
-        // reloads the save.
+        // A second GameManager destroys its own object and stops here, so the save is not reloaded.
         if (instance == null)
 			instance = this;
 		else if (instance != this)
+		{
 			Destroy(gameObject);
+			return;
+		}
 
 		Initialize();
 	}
@@ -78,8 +80,9 @@ public class GameManager : MonoBehaviour
 
             SceneManager.LoadScene("GameSplash");
         }
-        else
+        else if (!PlayerProgress.currentPlayerProgress.isTravelling())
         {
+            // A trip in progress already sent the player to "BeforeGame" in InitChecking.
             startGame();
         }
 
@@ -266,9 +269,8 @@ public class GameManager : MonoBehaviour
     // Update
     void Update()
     {
-        // GetKey is true on every frame the key is held, so escapeProses only guards one pass; it
-        // is cleared again before the frame ends, and a held key repeats the action each frame.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only in the frame the key goes down, so a held key acts once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (!escapeProses)
             {

@@ -399,6 +399,7 @@ public class JanKenManager : MonoBehaviour
     {
         this.enemyName = StoryDialogCharacterData.DATA[1].name;
         this.playerName = SystemManager.getTranslateText("Arcade.Janken.Manager.playerName");
+        loadSubtitle();
 
         this.ResetGame();
         this.splashPanel.SetActive(false);

@@ -356,11 +356,12 @@ public class PairsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears state for a new round: score, streak, misses and card count go to zero and every
-    /// dealt card is destroyed.
+    /// Clears state for a new round: a pair still waiting to be judged is dropped, score, streak,
+    /// misses and card count go to zero and every dealt card is destroyed.
     /// </summary>
     public void resetGame()
     {
+        LeanTween.cancel(this.gameObject);
         tempCard1 = null;
         tempCard2 = null;
         this._go = false;

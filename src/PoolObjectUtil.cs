@@ -39,7 +39,8 @@ public class PoolObjectUtil : MonoBehaviour
                 return poolSprite[sSpritePrefab];
             }
 
-            GameObject go_temp_sprite = Instantiate(createObject(sSpritePrefab)) as GameObject;
+            Object prefab = createObject(sSpritePrefab);
+            GameObject go_temp_sprite = prefab == null ? null : Instantiate(prefab) as GameObject;
             if (go_temp_sprite != null)
             {
                 ret_sprite = go_temp_sprite.GetComponent<Image>().sprite;

@@ -152,7 +152,7 @@ public class ShopManager : MonoBehaviour
 	void Update()
 	{
 		//ESCAPE KEY
-		if(Input.GetKey(KeyCode.Escape) && escapeProses == false)
+		if(Input.GetKeyDown(KeyCode.Escape) && escapeProses == false)
 		{
 			escapeProses = true;
 			bool popUpDisplayed = false;

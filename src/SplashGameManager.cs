@@ -20,7 +20,9 @@ public class SplashGameManager : MonoBehaviour
     {
         SystemManager.getInstance();
 
-        MusicMixer.getMusicPlayer(0).play("Music/SplashScreen", 0.25f, 0.25f);
+        // A returning player is already on the way to "BeforeGame", with the music stopped.
+        if (PlayerProgress.currentPlayerProgress.firstPlay)
+            MusicMixer.getMusicPlayer(0).play("Music/SplashScreen", 0.25f, 0.25f);
     }
 
     // Update is called once per frame

@@ -132,6 +132,10 @@ public class GameSceneTests
         play.Do("tap MenuButton");
         Assert.Contains("PanelSettings/HelpButton/Text: Help", play.Do("tap SettingsButton"));
         Assert.DoesNotContain("UIMenu", play.Do("tap PanelSettings/CloseButton"));
+        // Escape held down acts once: the menu closes, and no quit prompt follows.
+        play.Do("tap MenuButton");
+        Assert.DoesNotContain("UIMenu", play.Hold(KeyCode.Escape, 0.6f));
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<PopUpMessage>());
 
         play.Do("tap MenuButton");
         Assert.Contains("Donate(Clone)/Panel", play.Do("tap XenButton"));

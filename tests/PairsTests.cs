@@ -89,6 +89,13 @@ public class PairsTests
         Assert.True(marks().gobjX5.activeSelf);
         Assert.InRange(Play.Saved().currentGold, 1, 5);
 
+        // Back within the half second that judges two cards turned under the result: the
+        // judgment goes with the round.
+        foreach (InfoKartu card in UnityEngine.Object.FindObjectsOfType<InfoKartu>().Take(2))
+        {
+            Pointer.Click(card.gameObject);
+            EngineLoop.Step(GameHost.frameSeconds);
+        }
         screen = play.Do("tap BackButton");
         Assert.Contains("Canvas/SplashPanel/StartButton/Text: Start", screen);
         Assert.DoesNotContain("GamePanel", screen);

@@ -1,6 +1,8 @@
 // Test helper: a host on a fresh data folder, driven by the same typed commands as the start.
 using System;
 using System.IO;
+using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -62,6 +64,18 @@ public class Play
         PlayerProgress file = PlayerProgress.currentPlayerProgress;
         PlayerProgress.currentPlayerProgress = live;
         return file;
+    }
+
+    /// <summary>A key held down for that long, then the screen once all has settled.</summary>
+    public string Hold(KeyCode key, float seconds)
+    {
+        for (float t = 0; t < seconds; t += GameHost.frameSeconds)
+        {
+            Pointer.Key(key);
+            EngineLoop.Step(GameHost.frameSeconds);
+        }
+        host.Settle();
+        return host.Do("show");
     }
 
     public string Start(string scene) { return host.Start(scene); }

@@ -138,6 +138,10 @@ public class ShopTests
         play.Do("key escape");
         Assert.Equal("Shop", play.scene);
         play.Do("tap OkButton");
+        // Held down, it closes the donate popup and stays in the shop.
+        Assert.Contains("Donate(Clone)/Panel", play.Do("tap XenButton"));
+        Assert.DoesNotContain("Donate", play.Hold(KeyCode.Escape, 0.6f));
+        Assert.Equal("Shop", play.scene);
         leave(play, "key escape");
     }
 }

@@ -125,8 +125,19 @@ public class LeanTween
     // Stops every tween with this id; their complete callbacks do not fire.
     public static void cancel(int id)
     {
+        cancel((d) => d.id == id);
+    }
+
+    // Stops every tween on this object, the same way.
+    public static void cancel(GameObject gameObject)
+    {
+        cancel((d) => (object)d.target == (object)gameObject);
+    }
+
+    private static void cancel(Predicate<LTDescr> match)
+    {
         for (int i = tweens.Count - 1; i >= 0; i--) {
-            if (tweens[i].id == id) {
+            if (match(tweens[i])) {
                 tweens[i].done = true;
                 tweens.RemoveAt(i);
             }

@@ -24,6 +24,7 @@ namespace UnityEngine
     public static class Input
     {
         private static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> lastKeys = new HashSet<KeyCode>();
         private static readonly HashSet<string> buttons = new HashSet<string>();
         private static readonly HashSet<KeyCode> nextKeys = new HashSet<KeyCode>();
         private static readonly HashSet<string> nextButtons = new HashSet<string>();
@@ -31,6 +32,8 @@ namespace UnityEngine
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index)); }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+        /// <summary>Only in the first frame of a press: a key held on from the last frame is not down again.</summary>
+        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
         public static bool GetButtonDown(string name) { return buttons.Contains(name); }
 
         /// <summary>Stand-in only: a key held for the next frame.</summary>
@@ -50,6 +53,8 @@ namespace UnityEngine
         }
         internal static void EndFrame()
         {
+            lastKeys.Clear();
+            lastKeys.UnionWith(keys);
             keys.Clear();
             buttons.Clear();
         }
